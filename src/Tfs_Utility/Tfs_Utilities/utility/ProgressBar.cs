@@ -122,7 +122,7 @@ namespace CommandLineUtilities
 
             string progStr = sb.ToString();
             string timeRem = getTimeRemaining();
-            if (timeRem != null)
+            if (_showTimeRemaining && timeRem != null)
             {
                 int leftSpacing = progStr.Length / 2 - timeRem.Length / 2;
                 int rightSpacing = leftSpacing + timeRem.Length;
