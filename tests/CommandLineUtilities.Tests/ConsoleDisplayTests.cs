@@ -14,6 +14,13 @@ namespace CommandLineUtilities.Tests
             return output.ToString();
         }
 
+        private static string write(Pinwheel wheel)
+        {
+            StringWriter output = new StringWriter();
+            wheel.Write(output, 12);
+            return output.ToString();
+        }
+
         [Fact]
         public void ProgressBarFillsAndShowsTheTimeRemainingUnlessTurnedOff()
         {
@@ -44,16 +51,12 @@ namespace CommandLineUtilities.Tests
             string[] expected = { "\r-  ab    -", "\r\\  ab    /", "\r|  ab    |", "\r/  ab    \\" };
             for (int i = 0; i < expected.Length; i++)
             {
-                StringWriter output = new StringWriter();
-                wheel.Write(output, 12);
-                Assert.Equal(expected[i], output.ToString());
+                Assert.Equal(expected[i], write(wheel));
                 wheel.Increment();
             }
 
             wheel.Reset();
-            StringWriter reset = new StringWriter();
-            wheel.Write(reset, 12);
-            Assert.Equal(expected[0], reset.ToString());
+            Assert.Equal(expected[0], write(wheel));
         }
     }
 }
