@@ -28,7 +28,8 @@ namespace CommandLineUtilities.Tests
             parser.AddArgument(new IntArgument("size", 2, "Width and height"));
             parser.AddArgument(new DoubleArgument("delay", 1, "Delay"));
             parser.AddArgument(new DoubleArgument("range", 2, "From and to"));
-            parser.AddArgument(displaySwitch());
+            SwitchArgument display = displaySwitch();
+            parser.AddArgument(display);
 
             Dictionary<string, object> options = parser.Parse(new string[] {
                 "-verbose", "-text", "hi", "-pair", "a", "b", "-steps", "3", "-size", "4", "5",
@@ -41,7 +42,7 @@ namespace CommandLineUtilities.Tests
             Assert.Equal(new int[] { 4, 5 }, options["size"]);
             Assert.Equal(0.5, options["delay"]);
             Assert.Equal(new double[] { 1.5, 2.5 }, options["range"]);
-            Assert.Equal("wheel", options["display"]);
+            Assert.Equal("wheel", options[display.Name]);
             Assert.Equal(new string[] { "x.txt", "-y" }, options["args"]);
         }
 
@@ -53,7 +54,7 @@ namespace CommandLineUtilities.Tests
             parser.AddArgument(new DoubleArgument("delay", 1, "Delay"));
             parser.AddArgument(displaySwitch());
 
-            Assert.Equal("Required argument missing: -[bar|wheel]",
+            Assert.Equal("Required argument missing: display",
                 Assert.Throws<Exception>(() => parser.Parse(new string[] { "-steps", "1" })).Message);
             Assert.Equal("Not enough arguments for steps",
                 Assert.Throws<Exception>(() => parser.Parse(new string[] { "-bar", "-steps" })).Message);
@@ -61,6 +62,10 @@ namespace CommandLineUtilities.Tests
                 Assert.Throws<Exception>(() => parser.Parse(new string[] { "-bar", "-steps", "x" })).Message);
             Assert.Equal("Expected floating point number: y",
                 Assert.Throws<Exception>(() => parser.Parse(new string[] { "-bar", "-delay", "y" })).Message);
+            Assert.Equal("Unexpected argument: -stesp",
+                Assert.Throws<Exception>(() => parser.Parse(new string[] { "-bar", "-stesp", "1" })).Message);
+            Assert.Equal("Unexpected argument: -steps",
+                Assert.Throws<Exception>(() => parser.Parse(new string[] { "-bar", "-steps", "1", "-steps", "2" })).Message);
             Assert.Equal("Help Requested",
                 Assert.Throws<Exception>(() => parser.Parse(new string[] { "-bar", "-help" })).Message);
         }

@@ -37,9 +37,9 @@ namespace CommandLineUtilities.Tests
             Assert.Equal("\r[==========>        ] 050.00%", write(bar));
 
             bar.Increment(2);
+            bar.ShowTimeRemaining = true;
             Assert.Equal("\r[===================] 100.00%", write(bar));
             bar.Reset();
-            bar.ShowTimeRemaining = true;
             Assert.Equal("\r[>                  ] 000.00%", write(bar));
         }
 

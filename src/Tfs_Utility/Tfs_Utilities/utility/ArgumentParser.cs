@@ -51,6 +51,7 @@ namespace CommandLineUtilities
                     if (arg == "help")
                         throw new Exception("Help Requested");
 
+					bool matched = false;
 					foreach (IArgument a in _args)
 					{
 						if (a.IsMatch(arg) && !used.Contains(a))
@@ -70,9 +71,12 @@ namespace CommandLineUtilities
 							}
 							a.Process(options, values);
 							used.Add(a);
+							matched = true;
 							break;
 						}
 					}
+					if (!matched)
+						throw new Exception("Unexpected argument: -" + arg);
 					
 				}
                 else

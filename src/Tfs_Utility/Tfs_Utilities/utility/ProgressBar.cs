@@ -163,7 +163,7 @@ namespace CommandLineUtilities
                     foreach (long s in _samples)
                         sum += s;
                     sum /= _sampleLength;
-                    _timeRemaining = new TimeSpan(sum * (_maximum - _value));
+                    _timeRemaining = new TimeSpan(sum * (_maximum - _value - amount));
                 }
             }
             _value += amount;

@@ -69,7 +69,7 @@ namespace CommandLineUtilities
         {
             get
             {
-                return Usage;
+                return _name;
             }
         }
 
