@@ -94,19 +94,19 @@ namespace CommandLineUtilities
 			width--; //to make room for the cursor
 
             int rWidth = width - 9; //reduced width
-            double percent = (double)_value / (double)_maximum;
+            double percent = (double)_value / _maximum;
 
             //write progress bar
             StringBuilder sb = new StringBuilder();
             sb.Append("\r["); //begins with carriage return
             bool endcap = true;
-            for (int i = 1; i < width - 9; i++)
+            for (int i = 1; i < rWidth; i++)
             {
                 if (i - 1 < percent * rWidth)
                 {
                     sb.Append("=");
                 }
-                else if (endcap && i < width - 9)
+                else if (endcap && i < rWidth)
                 {
                     sb.Append(">");
                     endcap = false;
