@@ -31,11 +31,9 @@ namespace CommandLineUtilities
 
         private double readDouble(string arg)
         {
-            double result;
             try
             {
-                result = double.Parse(arg);
-                return result;
+                return double.Parse(arg);
             }
             catch
             {

@@ -33,11 +33,9 @@ namespace CommandLineUtilities
 
         private int readInt(string arg)
         {
-            int result;
             try
             {
-                result = int.Parse(arg);
-                return result;
+                return int.Parse(arg);
             }
             catch
             {
